@@ -103,6 +103,30 @@ namespace ZkUSB_SLK.Tests
         }
 
         [Fact]
+        public void AFingerEnrolledOnTheConnectionIsRefusedAndAnotherStillEnrols()
+        {
+            ZkUSB_SLK reader = NewReader();
+            Assert.True(reader.ConnectCOM());
+            Touch(1);
+            Touch(1);
+            Touch(1);
+            Assert.Single(Enrol(reader).Rows);
+
+            // three touches again, so that a store which kept nothing merges them instead of hanging
+            Touch(1);
+            Touch(1);
+            Touch(1);
+            Assert.Empty(Enrol(reader).Rows);
+            Assert.Equal(2, Directory.GetFiles(_sensor).Length);
+            Array.ForEach(Directory.GetFiles(_sensor), File.Delete);
+
+            Touch(2);
+            Touch(2);
+            Touch(2);
+            Assert.Single(Enrol(reader).Rows);
+        }
+
+        [Fact]
         public void DisconnectTellsTheHostTheDeviceId()
         {
             ZkUSB_SLK reader = NewReader();

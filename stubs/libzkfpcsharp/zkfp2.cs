@@ -122,6 +122,12 @@ namespace libzkfpcsharp
             return handle;
         }
 
+        public static int DBAdd(IntPtr dbHandle, int fid, byte[] regTemplate)
+        {
+            _stores[dbHandle][fid] = regTemplate.Take(TemplateSize).ToArray();
+            return zkfperrdef.ZKFP_ERR_OK;
+        }
+
         public static int DBIdentify(IntPtr dbHandle, byte[] template, ref int fid, ref int score)
         {
             int bestFid = 0;

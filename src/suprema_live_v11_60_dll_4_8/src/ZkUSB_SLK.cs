@@ -317,7 +317,6 @@ namespace ZkUSB_SLK
                         if (zkfp.ZKFP_ERR_OK == ret)
                         {
                             System.Windows.Forms.MessageBox.Show(string.Format("O dedo introduzido já se encontra registado noutro utilizador!"));
-                            RegTmp = null;
                             break;
                         }
                         if (RegisterCount > 0 && zkfp2.DBMatch(mDBHandle, CapTmp, RegTmps[RegisterCount - 1]) <= 0)
@@ -342,6 +341,7 @@ namespace ZkUSB_SLK
                                     RegTmps[1], RegTmps[2], RegTmp, ref cbRegTmp)))
                                 {
                                     // do the job with regtemp
+                                    zkfp2.DBAdd(mDBHandle, iFid, RegTmp);
                                     iFid++;
 
                                     dt.Rows.Add(new object[] { 0, zkfp2.BlobToBase64(RegTmp, cbRegTmp) });
