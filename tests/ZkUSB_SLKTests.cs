@@ -4,6 +4,7 @@ using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using DeviceConnections;
 using Xunit;
@@ -100,6 +101,29 @@ namespace ZkUSB_SLK.Tests
             // two prompts to touch again and one that the other finger is refused
             Assert.Equal(3, _prompts);
             Assert.Empty(Directory.GetFiles(_sensor));
+        }
+
+        [Fact]
+        public void EnrolWaitsForAFingerWithoutBusyPollingAndEndsWithAnErrorWhenTheReaderIsGone()
+        {
+            ZkUSB_SLK reader = NewReader();
+            List<DeviceConnErrorEventArgs> errors = new List<DeviceConnErrorEventArgs>();
+            reader.OnErrorConnectingDevice += (s, e) => errors.Add(e);
+            Assert.True(reader.ConnectCOM());
+
+            Task<DataTable> enrol = Task.Run(() => reader.ReadFingerPrintZKUSBv10());
+            System.Threading.Thread.Sleep(200);
+            Process process = Process.GetCurrentProcess();
+            TimeSpan cpu = process.TotalProcessorTime;
+            System.Threading.Thread.Sleep(1000);
+            process.Refresh();
+            // a second with no finger on the glass takes far less than a whole core
+            Assert.InRange(process.TotalProcessorTime - cpu, TimeSpan.Zero, TimeSpan.FromMilliseconds(500));
+
+            Environment.SetEnvironmentVariable("ZKFP_SENSOR", Path.Combine(_sensor, "unplugged"));
+            Assert.True(enrol.Wait(5000));
+            Assert.Empty(enrol.Result.Rows);
+            Assert.Equal("A operação falhou no equipamento.", Assert.Single(errors).Error);
         }
 
         [Fact]

@@ -18,12 +18,14 @@ namespace libzkfpcsharp
     public class zkfp
     {
         public const int ZKFP_ERR_OK = 0;
+        public const int ZKFP_ERR_CAPTURE = -8;
     }
 
     public class zkfp2
     {
         private const int ZKFP_ERR_FAIL = -1;
-        private const int ZKFP_ERR_CAPTURE = -8;
+        private const int ZKFP_ERR_NO_DEVICE = -3;
+        private const int ZKFP_ERR_INVALID_HANDLE = -7;
         private const int ImageWidth = 256;
         private const int ImageHeight = 288;
         private const int Grid = 32;
@@ -32,6 +34,7 @@ namespace libzkfpcsharp
 
         private static readonly Dictionary<IntPtr, Dictionary<int, byte[]>> _stores = new Dictionary<IntPtr, Dictionary<int, byte[]>>();
         private static int _lastDBHandle = 0;
+        private static readonly HashSet<IntPtr> _openDevices = new HashSet<IntPtr>();
 
         private static string SensorFolder
         {
@@ -55,11 +58,17 @@ namespace libzkfpcsharp
 
         public static IntPtr OpenDevice(int index)
         {
-            return index < GetDeviceCount() ? new IntPtr(index + 1) : IntPtr.Zero;
+            if (index >= GetDeviceCount())
+            {
+                return IntPtr.Zero;
+            }
+            _openDevices.Add(new IntPtr(index + 1));
+            return new IntPtr(index + 1);
         }
 
         public static int CloseDevice(IntPtr devHandle)
         {
+            _openDevices.Remove(devHandle);
             return zkfperrdef.ZKFP_ERR_OK;
         }
 
@@ -92,13 +101,21 @@ namespace libzkfpcsharp
             return true;
         }
 
+        // Returns at once: ZKFP_ERR_CAPTURE while no finger is on the glass.
         public static int AcquireFingerprint(IntPtr devHandle, byte[] imgBuffer, byte[] template, ref int size)
         {
-            string touch = GetDeviceCount() > 0 ? Directory.GetFiles(SensorFolder).OrderBy(f => f, StringComparer.Ordinal).FirstOrDefault() : null;
+            if (!_openDevices.Contains(devHandle))
+            {
+                return ZKFP_ERR_INVALID_HANDLE;
+            }
+            if (GetDeviceCount() == 0)
+            {
+                return ZKFP_ERR_NO_DEVICE;
+            }
+            string touch = Directory.GetFiles(SensorFolder).OrderBy(f => f, StringComparer.Ordinal).FirstOrDefault();
             if (touch == null)
             {
-                Thread.Sleep(100);
-                return ZKFP_ERR_CAPTURE;
+                return zkfp.ZKFP_ERR_CAPTURE;
             }
             byte[] image = File.ReadAllBytes(touch);
             File.Delete(touch);

@@ -358,6 +358,14 @@ namespace ZkUSB_SLK
 
                         }
                     }
+                    else if (ret != zkfp.ZKFP_ERR_CAPTURE)
+                    {
+                        throw new Exception();
+                    }
+                    else
+                    {
+                        System.Threading.Thread.Sleep(200);
+                    }
                 }
 
                 return dt;
