@@ -47,8 +47,8 @@ namespace ZkUSB_SLK
         private byte[] FPBuffer;
         private const int REGISTER_FINGER_COUNT = 3;
 
-        private IntPtr mDevHandle = (System.IntPtr)0;
-        private IntPtr mDBHandle = (System.IntPtr)0;
+        private IntPtr mDevHandle = IntPtr.Zero;
+        private IntPtr mDBHandle = IntPtr.Zero;
         int RegisterCount = 0;
         byte[][] RegTmps = new byte[REGISTER_FINGER_COUNT][];
         byte[] RegTmp = new byte[2048];
