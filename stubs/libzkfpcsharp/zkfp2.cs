@@ -195,10 +195,5 @@ namespace libzkfpcsharp
         {
             return Convert.ToBase64String(blob, 0, length);
         }
-
-        public static byte[] Base64ToBlob(string base64)
-        {
-            return Convert.FromBase64String(base64);
-        }
     }
 }

@@ -77,7 +77,6 @@ namespace ZkUSB_SLK
                     int cnt = zkfp2.GetDeviceCount();
                     if (cnt > 0)
                     {
-                        result = zkfp.ZKFP_ERR_OK;
                         if ((mDevHandle = zkfp2.OpenDevice(0)) == IntPtr.Zero)
                         {
                             LogMessage("OpenDevice fail");
@@ -275,8 +274,7 @@ namespace ZkUSB_SLK
 
         private int GetEnrollNumber(int index)
         {
-            int Val = -1;
-            return Val;
+            return -1;
         }
 
         public override string ReadFingerPrint()
@@ -309,7 +307,6 @@ namespace ZkUSB_SLK
                     int ret = zkfp2.AcquireFingerprint(mDevHandle, FPBuffer, CapTmp, ref cbCapTmp);
                     if (ret == zkfp.ZKFP_ERR_OK)
                     {
-                        ret = zkfp.ZKFP_ERR_OK;
                         int score = 0;
                         int fid = 0;
 
@@ -326,9 +323,6 @@ namespace ZkUSB_SLK
                         else
                         {
                             Array.Copy(CapTmp, RegTmps[RegisterCount], cbCapTmp);
-
-                            string base64 = zkfp2.BlobToBase64(CapTmp, cbCapTmp);
-                            byte[] blob = zkfp2.Base64ToBlob(base64);
 
                             RegisterCount++;
 
