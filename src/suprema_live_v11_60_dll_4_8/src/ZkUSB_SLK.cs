@@ -313,12 +313,12 @@ namespace ZkUSB_SLK
                         ret = zkfp2.DBIdentify(mDBHandle, CapTmp, ref fid, ref score);
                         if (zkfp.ZKFP_ERR_OK == ret)
                         {
-                            System.Windows.Forms.MessageBox.Show(string.Format("O dedo introduzido já se encontra registado noutro utilizador!"));
+                            System.Windows.Forms.MessageBox.Show("O dedo introduzido já se encontra registado noutro utilizador!");
                             break;
                         }
                         if (RegisterCount > 0 && zkfp2.DBMatch(mDBHandle, CapTmp, RegTmps[RegisterCount - 1]) <= 0)
                         {
-                            System.Windows.Forms.MessageBox.Show(string.Format("Tem de colocar o mesmo dedos 3 vezes!"));
+                            System.Windows.Forms.MessageBox.Show("Tem de colocar o mesmo dedos 3 vezes!");
                         }
                         else
                         {
