@@ -997,7 +997,7 @@ namespace ZkUSB_SLK
             {
                 throw new Exception();
             }
-            catch (Exception ex)
+            catch
             {
                 _lastError = LastError.E_DEVICE_NOT_CONNECTED;
                 _lastErrorString = GetStringFromLastError();
@@ -1012,7 +1012,7 @@ namespace ZkUSB_SLK
             {
                 throw new Exception();
             }
-            catch (Exception ex)
+            catch
             {
                 _lastError = LastError.E_DEVICE_NOT_CONNECTED;
                 _lastErrorString = GetStringFromLastError();
@@ -1053,7 +1053,7 @@ namespace ZkUSB_SLK
             {
                 throw new Exception();
             }
-            catch (Exception ex)
+            catch
             {
                 _lastError = LastError.E_DEVICE_NOT_CONNECTED;
                 _lastErrorString = GetStringFromLastError();
@@ -1068,7 +1068,7 @@ namespace ZkUSB_SLK
             {
                 throw new Exception();
             }
-            catch (Exception ex)
+            catch
             {
                 _lastError = LastError.E_DEVICE_NOT_CONNECTED;
                 _lastErrorString = GetStringFromLastError();
