@@ -62,8 +62,9 @@ namespace libzkfpcsharp
             {
                 return IntPtr.Zero;
             }
-            _openDevices.Add(new IntPtr(index + 1));
-            return new IntPtr(index + 1);
+            IntPtr handle = new IntPtr(index + 1);
+            _openDevices.Add(handle);
+            return handle;
         }
 
         public static int CloseDevice(IntPtr devHandle)
